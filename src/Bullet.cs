@@ -7,13 +7,10 @@ public class Bullet : MonoBehaviour
 {
     public float speed;
     public int damage=1;
-    private Transform target;
 
 
     private void Update()
     {
-        target = GameObject.FindGameObjectWithTag("Wall").GetComponent<Transform>();
-        target= GameObject.FindGameObjectWithTag("Enemy").GetComponent<Transform>();
         transform.Translate(Vector2.right *speed* Time.deltaTime);
     }
 
@@ -39,11 +36,11 @@ public class Bullet : MonoBehaviour
         {
             enemyspeed.Takedam(damage);
         }
-        if (target.tag == "Wall")
+        if (hitInfo.tag == "Wall")
         {
             Destroy(this.gameObject);
         }
-        if (target.tag == "Enemy")
+        if (hitInfo.tag == "Enemy")
         {
             Destroy(this.gameObject);
         }
