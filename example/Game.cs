@@ -22,7 +22,7 @@ public static class Game
             {
                 Play(line);
             }
-            catch (FormatException)
+            catch (Exception e) when (e is FormatException or IndexOutOfRangeException)
             {
                 Console.WriteLine("not understood: " + line);
             }
