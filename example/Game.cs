@@ -46,8 +46,9 @@ public static class Game
         Input.leftButton = false;
         foreach (string word in line.Split(' ', StringSplitOptions.RemoveEmptyEntries))
         {
-            string value = word.Split('=').Last();
-            switch (word.Split('=')[0])
+            string[] pair = word.Split('=');
+            string value = pair.Last();
+            switch (pair[0])
             {
                 case "play": Object.FindObjectOfType<Menu>()?.PlayGame(); break;
                 case "quit": Object.FindObjectOfType<Menu>()?.QuitGame(); break;
