@@ -242,6 +242,17 @@ public class GameTests
         Game.Play("30");
         Assert.Equal(3, fighter.GetComponent<EnemyFigh>().health);
         Assert.Null(Find("Bullet(Clone)"));
+        Level();
+        foreach (var (name, aim) in new[] { ("EnemySper", "-10,0"), ("EnemyFigh", "0,-10"), ("EnemyAll", "10,0"), ("EnemySpider", "10,10") })
+        {
+            var enemy = Find(name + "(Clone)");
+            Until("key=2 fire mouse=" + aim, () => !enemy.activeSelf);
+        }
+        Assert.Null(GameObject.FindGameObjectWithTag("Enemy"));
+        var bullet = Engine.objects.Last(o => o.name == "Bullet(Clone)");
+        var from = bullet.transform.position;
+        Game.Play("5");
+        Assert.Equal(1, Vector2.Distance(from, bullet.transform.position), 3);
     }
 
     [Fact]
