@@ -10,7 +10,7 @@ public class EnemyFigh : MonoBehaviour
     Material matblink;
     Material def;
     SpriteRenderer SpR;
-    Object explosion, enemyRef, enemyRef1, enemyRef2;
+    Object explosion, enemyRef;
     Score s;
 
     private void Start()

@@ -7,7 +7,6 @@ public class Follow2 : MonoBehaviour
 {
     public float speed;
     private Transform target;
-    Material matblink;
     void Start()
     {
         target = GameObject.FindGameObjectWithTag("Hero").GetComponent<Transform>();

@@ -20,7 +20,6 @@ public class HeroH : MonoBehaviour
     void Die()
     {
         Destroy(this.gameObject);
-        int currentScene = SceneManager.GetActiveScene().buildIndex;
         // Scene 0 is the menu that the player returns to.
         SceneManager.LoadScene(0);
     }
