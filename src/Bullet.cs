@@ -21,12 +21,12 @@ public class Bullet : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D hitInfo)
     {
         Debug.Log(hitInfo.name);
-        EnemyAll enemyAtack=hitInfo.GetComponent<EnemyAll>();
+        EnemyAll enemyall=hitInfo.GetComponent<EnemyAll>();
         EnemySper enemyspeed = hitInfo.GetComponent<EnemySper>();
         EnemyFigh enemyfigh = hitInfo.GetComponent<EnemyFigh>();
-        if (enemyAtack != null)
+        if (enemyall != null)
         {
-            enemyAtack.Takedam(damage);
+            enemyall.Takedam(damage);
         }
         if (enemyfigh != null)
         {

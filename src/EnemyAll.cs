@@ -11,7 +11,7 @@ public class EnemyAll : MonoBehaviour
     Material def;
     SpriteRenderer SpR;
     Object explosion, enemyRef;
-    Score s;
+    Score score;
 
     private void Start()
     {
@@ -20,7 +20,7 @@ public class EnemyAll : MonoBehaviour
         def = SpR.material;
         explosion = Resources.Load("Explosion");
         enemyRef = Resources.Load("Enemy1");
-        s = FindObjectOfType<Score>();
+        score = FindObjectOfType<Score>();
     }
 
     /// <summary>
@@ -33,7 +33,7 @@ public class EnemyAll : MonoBehaviour
         SpR.material = matblink;
         if (health <= 0)
         {
-            s.Kill();
+            score.Kill();
             Die();
         }
         else

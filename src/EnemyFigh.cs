@@ -11,7 +11,7 @@ public class EnemyFigh : MonoBehaviour
     Material def;
     SpriteRenderer SpR;
     Object explosion, enemyRef;
-    Score s;
+    Score score;
 
     private void Start()
     {
@@ -20,7 +20,7 @@ public class EnemyFigh : MonoBehaviour
         def = SpR.material;
         explosion = Resources.Load("Explosion");
         enemyRef = Resources.Load("Enemy3");
-        s = FindObjectOfType<Score>();
+        score = FindObjectOfType<Score>();
     }
 
     /// <summary>
@@ -33,7 +33,7 @@ public class EnemyFigh : MonoBehaviour
         SpR.material = matblink;
         if (health <= 0)
         {
-            s.Kill();
+            score.Kill();
             Die();
         }
         else

@@ -11,7 +11,7 @@ public class EnemySper : MonoBehaviour
     Material def;
     SpriteRenderer SpR;
     Object explosion, enemyRef;
-    Score s;
+    Score score;
 
     private void Start()
     {
@@ -20,7 +20,7 @@ public class EnemySper : MonoBehaviour
         def = SpR.material;
         explosion = Resources.Load("Explosion");
         enemyRef = Resources.Load("Enemy2");
-        s = FindObjectOfType<Score>();
+        score = FindObjectOfType<Score>();
     }
 
     /// <summary>
@@ -32,7 +32,7 @@ public class EnemySper : MonoBehaviour
         SpR.material = matblink;
         if (health <= 0)
         {
-            s.Kill();
+            score.Kill();
             Die();
         }
         else

@@ -11,7 +11,7 @@ public class EnemySpider : MonoBehaviour
     Material def;
     SpriteRenderer SpR;
     Object explosion, enemyRef;
-    Score s;
+    Score score;
 
     private void Start()
     {
@@ -21,7 +21,7 @@ public class EnemySpider : MonoBehaviour
         // Uses its own explosion resource "Explosion1" and respawns from "en".
         explosion = Resources.Load("Explosion1");
         enemyRef = Resources.Load("en");
-        s = FindObjectOfType<Score>();
+        score = FindObjectOfType<Score>();
     }
 
     private void OnTriggerEnter2D(Collider2D collision)
@@ -35,7 +35,7 @@ public class EnemySpider : MonoBehaviour
         
         if (health <= 0)
         {
-                s.Kill();
+                score.Kill();
                 Die();
         }
         else

@@ -8,7 +8,7 @@ public class WeaponF : MonoBehaviour
     public float offset;
     public GameObject bullet;
     public Transform shotDir;
-    private float timeShut;
+    private float timeBtwShots;
     public float startTime;
 
     public void Update()
@@ -20,19 +20,19 @@ public class WeaponF : MonoBehaviour
         
             // The cooldown counts down only while positive, and holding the button fires once it
             // has expired.
-            if (timeShut <= 0)
+            if (timeBtwShots <= 0)
             {
                 if (Input.GetMouseButton(0))
                 {
                     // The bullet inherits this rotation, which sets its flight direction.
                     Instantiate(bullet, shotDir.position, transform.rotation);
-                    timeShut = startTime;
+                    timeBtwShots = startTime;
                 }
 
             }
             else
             {
-                timeShut -= Time.deltaTime;
+                timeBtwShots -= Time.deltaTime;
             }
         
     }   
