@@ -50,7 +50,7 @@ public class EnemyAll : MonoBehaviour
     {
         // Explosion is placed at the enemy's current position before the enemy is hidden.
         GameObject boom = (GameObject)Instantiate(explosion);
-        boom.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+        boom.transform.position = transform.position;
         gameObject.SetActive(false);
         // Invoke still fires on the inactive object, so the replacement spawns at the death spot
         // before this one is destroyed.

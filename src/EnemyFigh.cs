@@ -49,7 +49,7 @@ public class EnemyFigh : MonoBehaviour
     void Die()
     {
         GameObject boom = (GameObject)Instantiate(explosion);
-        boom.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+        boom.transform.position = transform.position;
         gameObject.SetActive(false);
         // The disabled object waits three seconds, then spawns its replacement in place and
         // removes itself.

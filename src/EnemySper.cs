@@ -48,7 +48,7 @@ public class EnemySper : MonoBehaviour
     void Die()
     {
         GameObject boom = (GameObject)Instantiate(explosion);
-        boom.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+        boom.transform.position = transform.position;
         gameObject.SetActive(false);
         // Respawn runs after three seconds while this object stays inactive.
         Invoke("Respawn", 3);

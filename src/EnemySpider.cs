@@ -52,7 +52,7 @@ public class EnemySpider : MonoBehaviour
     void Die()
     {
         GameObject boom = (GameObject)Instantiate(explosion);
-        boom.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+        boom.transform.position = transform.position;
         gameObject.SetActive(false);
         // After three seconds a new instance appears where this one died.
         Invoke("Respawn", 3);
